@@ -15,6 +15,6 @@ public class StaticVariablesMenu : MonoBehaviour
 
 
 	public void Start () {
-
+		menuRefCam = GameObject.Find("ReflectionCamera");
 	}
 }

@@ -102,8 +102,8 @@ public partial class Update3DButtons : MonoBehaviour
 	string stringPlayerName;
 	TouchScreenKeyboard keyboard;
 	string secretKey = "SECRET_KEY_PLACEHOLDER";
-	string addScoreUrl = "http://scores.example/addscore.php";
-	string highscoreUrl = "http://scores.example/display.php";
+	public string addScoreUrl = "http://scores.example/addscore.php";
+	public string highscoreUrl = "http://scores.example/display.php";
 	AudioSource musicComp;
 	public void Start()
 	{
