@@ -27,8 +27,8 @@ public class ScoreServer
 	{
 		int port = args.Length > 0 ? int.Parse(args[0]) : 8080;
 		new ScoreServer(port, args.Length > 1 ? args[1] : "SECRET_KEY_PLACEHOLDER");
-		Console.WriteLine("score server on http://127.0.0.1:" + port + "/ ; Enter stops it");
-		Console.ReadLine();
+		Console.WriteLine("score server on http://127.0.0.1:" + port + "/ ; Ctrl+C stops it");
+		System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
 	}
 
 	public void Stop () { listener.Close(); }
