@@ -17,7 +17,8 @@ public static class Program
 		Console.WriteLine("sceneMenu loaded. Commands: frames N, tap NAME, drag DX, key escape, press STYLE, type TEXT, put PREFAB X Z, collide NAME, show NAME, state, gui, quit");
 		string line;
 		while (!Engine.quit && (line = Console.ReadLine()) != null && line.Trim() != "quit")
-			Run(line, Console.Out);
+			try { Run(line, Console.Out); }
+			catch (Exception e) { Console.WriteLine(line + ": " + e.Message); }
 	}
 
 	static Vector2 lastTouch;
