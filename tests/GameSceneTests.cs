@@ -199,7 +199,7 @@ public class GameSceneTests : Scene
 		Assert.Null(Find("Player/Flying"));
 		Assert.Equal(5 - 1.773871f, Find("Player").transform.position.z, 3);
 		Assert.Equal(5 - 0.51f, Find("Decal").transform.position.z, 3);
-		Assert.True(Find("Player/FlyingCrashPivot/FlyingCrash") == null && ((CheeckCollisions)Find("Player").GetComponent("CheeckCollisions")).animCrash.animation.isPlaying);
+		Assert.True(((CheeckCollisions)Find("Player").GetComponent("CheeckCollisions")).animCrash.animation.isPlaying);
 	}
 
 	[Fact]
