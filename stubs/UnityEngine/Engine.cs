@@ -91,9 +91,10 @@ namespace UnityEngine
 			Input.Clear();
 		}
 
+		// A WWW is done when made, so only a load keeps a coroutine waiting.
 		static bool Waiting (object current)
 		{
-			return (current is WWW && !((WWW)current).isDone) || (current is AsyncOperation && !((AsyncOperation)current).isDone);
+			return current is AsyncOperation && !((AsyncOperation)current).isDone;
 		}
 
 		static void Resume (MonoBehaviour b, IEnumerator c)

@@ -8,7 +8,6 @@ namespace UnityEngine
 		public float x, y;
 		public Vector2 (float x, float y) { this.x = x; this.y = y; }
 		public static implicit operator Vector3 (Vector2 v) { return new Vector3(v.x, v.y, 0); }
-		public static implicit operator Vector2 (Vector3 v) { return new Vector2(v.x, v.y); }
 		public override string ToString () { return string.Format("({0:0.##}, {1:0.##})", x + 0f, y + 0f); }
 	}
 

@@ -53,7 +53,6 @@ namespace UnityEngine
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		public string text = "";
 		public string error;
-		public bool isDone { get { return true; } }
 
 		public WWW (string url)
 		{
