@@ -116,9 +116,10 @@ public static class Program
 	{
 		if (o == null) { output.WriteLine("no such object"); return; }
 		Transform t = o.transform;
-		output.WriteLine(Path(o) + ": active " + o.activeInHierarchy + ", position " + t.position + ", euler " + t.eulerAngles + ", scale " + t.localScale);
+		output.WriteLine(Path(o) + ": active " + o.active + ", position " + t.position + ", euler " + t.eulerAngles + ", scale " + t.localScale);
 		if (o.renderer != null && o.renderer.material != null)
 			output.WriteLine("  renderer " + (o.renderer.enabled ? "on" : "off") + ", material " + o.renderer.material.name + " " + o.renderer.material.color + " offset " + o.renderer.material.mainTextureOffset);
+		if (o.audio != null) output.WriteLine("  audio volume " + o.audio.volume.ToString(CultureInfo.InvariantCulture) + (o.audio.isPlaying ? ", playing" : ", stopped"));
 		TextMesh text = o.GetComponent<TextMesh>();
 		if (text != null) output.WriteLine("  text \"" + text.text + "\"");
 		output.WriteLine("  components: " + string.Join(", ", o.GetComponents(typeof(Component)).Select(c => c.GetType().Name)));

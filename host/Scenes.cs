@@ -59,9 +59,7 @@ public static class Scenes
 
 	static GameObject Prefab (string name, float y)
 	{
-		GameObject o = Shown(name, null, 0, y);
-		o.active = false;
-		return prefabs[name] = o;
+		return prefabs[name] = Shown(name, null, 0, y);
 	}
 
 	// The menu: items on screen stand at local x 0, hidden ones at local x 20.
@@ -190,9 +188,13 @@ public static class Scenes
 
 		Shown("StartBuildings");
 		Obj("3DSBCamPivot");
-		GameObject bone = Obj("Track");
-		Shown("MGround", bone);
-		for (int i = 1; i <= 15; i++) bone = Obj("Bone" + i, bone, 0, 0, 10);
+		// The track is a chain of bones along each bone's local -X, from Bone1 at Track's origin; the angles
+		// RotateTrackFirst pins are set once the chain stands, so they turn it whole.
+		GameObject track = Obj("Track"), bone1 = Obj("Bone1", track), bone = bone1;
+		for (int i = 2; i <= 15; i++) bone = Obj("Bone" + i, bone, -10);
+		track.transform.localEulerAngles = new Vector3(0, 180, 0);
+		bone1.transform.localEulerAngles = new Vector3(-90, -90, 0);
+		Shown("MGround", track);
 		Shown("MGround", Obj("TrackPart"));
 		Obj("GameMenuTextureBackground").AddComponent<GUITexture>().enabled = false;
 		GameObject startHolograms = Shown("StartHolograms", null, 0, 6, 20);
@@ -219,6 +221,8 @@ public static class Scenes
 		Shown("Shard1", shatter);
 		Shown("Shard2", shatter);
 		GameObject poly = Prefab("Poly", 0);
+		Prefab("Holo_yourdead", 0).AddComponent<UpdateHologram>();
+		Resources.assets["Holo_yourdead"] = prefabs["Holo_yourdead"];
 
 		GameObject controller = Obj("MAIN_CONTROLLER");
 		GameMaterials materials = controller.AddComponent<GameMaterials>();
@@ -254,5 +258,7 @@ public static class Scenes
 		controller.AddComponent<CreateBuildings>();
 		controller.AddComponent<PlayerControl>();
 		controller.AddComponent<B_Hammer>();
+		// Prefabs stay out of the frame loop; Instantiate switches each copy on.
+		foreach (GameObject prefab in prefabs.Values) prefab.SetActiveRecursively(false);
 	}
 }

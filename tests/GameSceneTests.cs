@@ -106,6 +106,11 @@ public class GameSceneTests : Scene
 	public void PickupsGiveTheirEffects ()
 	{
 		Load();
+		Do("put bonus5 0 30", "frames 1", "send bonus5(Clone) CreateHologramww 1");
+		Transform dead = Find("Track/Bone1/Holo_yourdead(Clone)").transform;
+		Assert.Equal(Vector3.zero, dead.localPosition);
+		Assert.NotNull(dead.GetComponent("UpdateHologram"));
+		Object.Destroy(Find("bonus5(Clone)"));
 		StaticVariables.speed = 40;
 		Do("put bonus1 0 1", "frames 2");
 		Assert.Equal(60, StaticVariables.speed);
@@ -199,7 +204,7 @@ public class GameSceneTests : Scene
 		Assert.Null(Find("Player/Flying"));
 		Assert.Equal(5 - 1.773871f, Find("Player").transform.position.z, 3);
 		Assert.Equal(5 - 0.51f, Find("Decal").transform.position.z, 3);
-		Assert.True(((CheeckCollisions)Find("Player").GetComponent("CheeckCollisions")).animCrash.animation.isPlaying);
+		Assert.True(Find("Player/FlyingCrashPivot/FlyingCrash").animation.isPlaying);
 	}
 
 	[Fact]
@@ -219,6 +224,8 @@ public class GameSceneTests : Scene
 	public void TrackTurnBendsTheBonesAndTurnsTheSky ()
 	{
 		Load();
+		Transform bone15 = Find("Bone15").transform;
+		Assert.Equal(140, bone15.position.z, 3);
 		StaticVariables.speed = 60;
 		((CreateBuildings)Controller("CreateBuildings")).distBeforeRT = 60;
 		Do("frames 1");
@@ -229,9 +236,12 @@ public class GameSceneTests : Scene
 		for (int i = 0; i < 2000 && Controller("RotateTrackSecond") == null; i++) Do("frames 1");
 		// Each bone keeps its share of the angle: 4 degrees for 15 to 11, 2 for 10 to 6, 1 for 5 to 2.
 		Assert.Equal(new float[] { 4, 4, 2, 1, 1 }, new[] { 15, 11, 10, 5, 2 }.Select(b => (float)System.Math.Round(Find("Bone" + b).transform.localEulerAngles.z)));
+		// The bent chain swings the end of the track sideways.
+		Assert.Equal(25.8f, bone15.position.x, 1);
 		for (int i = 0; i < 2000 && StaticVariables.trackInRotation; i++) Do("frames 1");
 		Assert.Equal(330, Find("3DSBCamPivot").transform.eulerAngles.y, 2);
-		Assert.Equal(0, Find("Bone15").transform.localEulerAngles.z, 2);
+		Assert.Equal(0, bone15.localEulerAngles.z, 2);
+		Assert.Equal(0, bone15.position.x, 3);
 		CreateBuildings buildings = (CreateBuildings)Controller("CreateBuildings");
 		Assert.Equal(0, buildings.flag);
 		Assert.InRange(buildings.distBeforeRT, 30000, 149999);

@@ -107,7 +107,7 @@ namespace UnityEngine
 
 		public static Camera main
 		{
-			get { return Engine.objects.Where(o => o.activeInHierarchy && o.tag == "MainCamera").Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null); }
+			get { return Engine.objects.Where(o => o.live && o.tag == "MainCamera").Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null); }
 		}
 
 		// Orthographic, looking along the camera's forward (+z unturned).
@@ -134,7 +134,7 @@ namespace UnityEngine
 		{
 			hit = new RaycastHit();
 			float best = distance;
-			foreach (GameObject o in Engine.objects.Where(o => o.activeInHierarchy))
+			foreach (GameObject o in Engine.objects.Where(o => o.live))
 			{
 				Collider c = o.collider;
 				if (c == null || !c.enabled) continue;

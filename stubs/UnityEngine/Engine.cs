@@ -60,7 +60,7 @@ namespace UnityEngine
 
 		static IEnumerable<MonoBehaviour> Live ()
 		{
-			return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled && !b.destroyed).ToList();
+			return objects.Where(o => o.live).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled && !b.destroyed).ToList();
 		}
 
 		public static void Frame ()

@@ -28,7 +28,7 @@ namespace UnityEngine
 		{
 			GameObject copy = ((GameObject)original).Copy(null);
 			copy.name = original.name + "(Clone)";
-			copy.active = true;
+			copy.SetActiveRecursively(true);
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			return copy;
@@ -55,7 +55,8 @@ namespace UnityEngine
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
-		public bool activeInHierarchy { get { return active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+		// As in Unity 3.x, an object's own flag decides, whatever its parents' flags are.
+		internal bool live { get { return active && !destroyed; } }
 		public bool CompareTag (string t) { return tag == t; }
 
 		public Component GetComponent (string type) { return components.FirstOrDefault(c => c.GetType().Name == type); }
@@ -101,10 +102,10 @@ namespace UnityEngine
 		{
 			bool anchored = path.StartsWith("/");
 			string[] parts = path.Trim('/').Split('/');
-			return Engine.objects.FirstOrDefault(o => o.activeInHierarchy && o.PathEndsWith(parts, anchored));
+			return Engine.objects.FirstOrDefault(o => o.live && o.PathEndsWith(parts, anchored));
 		}
 
-		public static GameObject FindGameObjectWithTag (string t) { return Engine.objects.FirstOrDefault(o => o.activeInHierarchy && o.tag == t); }
+		public static GameObject FindGameObjectWithTag (string t) { return Engine.objects.FirstOrDefault(o => o.live && o.tag == t); }
 
 		bool PathEndsWith (string[] parts, bool anchored)
 		{

@@ -70,6 +70,8 @@ namespace UnityEngine
 
 	public static class Resources
 	{
-		public static Object Load (string path, Type type) { return null; }
+		// What the host registers under a name.
+		public static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
+		public static Object Load (string path, Type type) { Object o; return assets.TryGetValue(path, out o) && type.IsInstanceOfType(o) ? o : null; }
 	}
 }
