@@ -54,9 +54,9 @@ public class BonusCollisions :  MonoBehaviour {
 	public virtual void Update () {
 		if(!StaticVariables.preGameOver) 
 		{
-			// Pickups test at z below 1.3, closer than blocks; unlike blocks, a miss does not
-			// remove the script, so it keeps testing.
-			if(transform.position.z < 1.3f)
+			// Pickups test at z below 1.3, closer than blocks, until they pass the runner; unlike
+			// blocks, a miss does not remove the script, so it keeps testing.
+			if(transform.position.z < 1.3f && transform.position.z > player.transform.position.z)
 			{
 				//IS LEFT FOOT
 				if((player.transform.position.x + 0.2f < transform.position.x + 0.5f  // RIGHT

@@ -807,7 +807,9 @@ public partial class Update3DButtons : MonoBehaviour
 							lineError = true;
 					if( !lineError )
 					{
-						message = message.Substring( 0, message.Length - 1 );
+						message = message.Remove( i, 1 );
+						arrChar = message.ToLower().ToCharArray();
+						i--;
 						print( "Error! The line has invalid characters. Use only Latin characters and digits." );
 					}
 				}
