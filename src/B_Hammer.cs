@@ -28,9 +28,9 @@ public	virtual void OnGUI(){
 	
 			// Icon size scales with screen width only, against a 1280-pixel reference: at 1920
 			// wide each icon is 96*1.5 = 144 pixels square.
-			float sizex = 96*((float)Screen.width/1280.0f);
+			float sizex = 96*(Screen.width/1280.0f);
 			// Height also uses width, so icons stay square whatever the aspect ratio.
-			float sizey = 96*((float)Screen.width/1280.0f);	
+			float sizey = 96*(Screen.width/1280.0f);	
 			
 			// Vector 1 stacks the icons downward from hammersPos, one icon height apart.
 			if(vector == 1){

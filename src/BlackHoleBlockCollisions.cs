@@ -89,7 +89,7 @@ public class BlackHoleBlockCollisions :   MonoBehaviour{
 			else
 			{
 				// Statistics key is read and rewritten in PlayerPrefs; a missing key reads as 0.
-				int statistics = (int)PlayerPrefs.GetInt("Statistics_BlackHoles");
+				int statistics = PlayerPrefs.GetInt("Statistics_BlackHoles");
 				statistics++;
 				PlayerPrefs.SetInt("Statistics_BlackHoles",statistics);
 				StaticVariables.speed = 0; 
@@ -114,7 +114,7 @@ public class BlackHoleBlockCollisions :   MonoBehaviour{
 				// frame on.
 				StaticVariables.preGameOver = true;				
 				StaticVariables.FlyingCrashPivot.SetActiveRecursively(true);
-				GameObject objFlyingCrash = (StaticVariables.FlyingCrashPivot.transform.GetChild(0)).gameObject;		
+				GameObject objFlyingCrash = StaticVariables.FlyingCrashPivot.transform.GetChild(0).gameObject;		
 				objFlyingCrash.animation["Take 001"].speed = 1.5f;
 				objFlyingCrash.animation.Play();
 				GameObject.Find("Player/GameOverCenter").AddComponent("RotateGameOverHologram");

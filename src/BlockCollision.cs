@@ -72,7 +72,7 @@ public class BlockCollision :   MonoBehaviour {
 				// One hammer smashes the block: it counts toward Statistics_BlocksCrashed and the
 				// block is swapped for a cracked copy.
 				StaticVariables.bonusHammer = StaticVariables.bonusHammer - 1;
-				int statistics = (int)PlayerPrefs.GetInt("Statistics_BlocksCrashed");
+				int statistics = PlayerPrefs.GetInt("Statistics_BlocksCrashed");
 				statistics++;
 				PlayerPrefs.SetInt("Statistics_BlocksCrashed",statistics);
 				GameObject decal = null;
@@ -114,7 +114,7 @@ public class BlockCollision :   MonoBehaviour {
 				// Set before the crash effects so every other collision script stops testing.
 				StaticVariables.preGameOver = true;				
 				StaticVariables.FlyingCrashPivot.SetActiveRecursively(true);
-				GameObject objFlyingCrash = (StaticVariables.FlyingCrashPivot.transform.GetChild(0)).gameObject;		
+				GameObject objFlyingCrash = StaticVariables.FlyingCrashPivot.transform.GetChild(0).gameObject;		
 				objFlyingCrash.animation["Take 001"].speed = 1.5f;
 				objFlyingCrash.animation.Play();
 				GameObject.Find("Player/GameOverCenter").AddComponent("RotateGameOverHologram");

@@ -81,12 +81,12 @@ public class BonusCollisions :  MonoBehaviour {
 			 if(gameItemId == 1){
 			 		// A new speed or reverse bonus is ignored while either is active, but the
 			 		// sound still plays.
-			 		if(!(bool)mainCont.GetComponent("AB_Accelerate") && !(bool)mainCont.GetComponent("AB_ReverseControl")) mainCont.AddComponent("AB_Accelerate");	
+			 		if(!mainCont.GetComponent("AB_Accelerate") && !mainCont.GetComponent("AB_ReverseControl")) mainCont.AddComponent("AB_Accelerate");	
 					ABonusSnd.audio.Play();
 				}
 			
 			if(gameItemId == 2){
-			 		if(!(bool)mainCont.GetComponent("AB_Accelerate") && !(bool)mainCont.GetComponent("AB_ReverseControl"))	mainCont.AddComponent("AB_ReverseControl");	
+			 		if(!mainCont.GetComponent("AB_Accelerate") && !mainCont.GetComponent("AB_ReverseControl"))	mainCont.AddComponent("AB_ReverseControl");	
 					ABonusSnd.audio.Play();
 				}
 			
@@ -219,7 +219,7 @@ public class BonusCollisions :  MonoBehaviour {
 	
 	public virtual void CreateHologramww(int anim){
 			// Spawns far off at z -1000, then is reparented to Bone1 at its origin.
-			GameObject deads = (GameObject) Instantiate((GameObject) Resources.Load("Holo_yourdead", typeof(GameObject)), new Vector3(0,0,-1000), Quaternion.identity);	
+			GameObject deads = (GameObject) Instantiate(Resources.Load("Holo_yourdead", typeof(GameObject)), new Vector3(0,0,-1000), Quaternion.identity);	
 			deads.transform.parent =  GameObject.Find("Bone1").transform;
 			deads.transform.localPosition = new Vector3 (0,0,0);
 			UpdateHologram update =(UpdateHologram) deads.GetComponent("UpdateHologram");

@@ -20,7 +20,7 @@ public class CheeckCollisions :   MonoBehaviour {
         Vector3 cPoint = contact.point;
 
 		// Find is done twice, and only a top-level or any object named Flying matches.
-		if((bool)GameObject.Find("Flying")) Destroy(GameObject.Find("Flying"));
+		if(GameObject.Find("Flying")) Destroy(GameObject.Find("Flying"));
 		
 		StaticVariables.speed = 0;
 			
@@ -37,7 +37,7 @@ public class CheeckCollisions :   MonoBehaviour {
 		var cam_position = GameObject.Find("Player/CameraPivot").transform.localPosition;
 			cam_position.y = heightCam;
 		GameObject.Find("Player/CameraPivot").transform.localPosition = cam_position;
-		if((bool)crackDecal) crackDecal.transform.position = new Vector3(collision.gameObject.transform.position.x,collision.gameObject.transform.position.y, collision.gameObject.transform.position.z - 0.51f);
+		if(crackDecal) crackDecal.transform.position = new Vector3(collision.gameObject.transform.position.x,collision.gameObject.transform.position.y, collision.gameObject.transform.position.z - 0.51f);
 		
 		animCrash.SetActiveRecursively(true);
 		

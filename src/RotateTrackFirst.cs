@@ -69,7 +69,7 @@ public class RotateTrackFirst : MonoBehaviour
 		    {
 		    	// The reverse pass is added before this component is destroyed, so control passes
 		    	// straight on.
-		    	gameObject.gameObject.AddComponent("RotateTrackSecond");
+		    	gameObject.AddComponent("RotateTrackSecond");
 		    	Destroy(this);
 		    }
 		}

@@ -580,7 +580,7 @@ public partial class Update3DButtons : MonoBehaviour
 			}
 			if( GUI.Button( new Rect( Screen.width / 2 - 256 * ( Screen.width / 1280f ), Screen.height / 2 + 64 * ( Screen.height / 720f ), 512 * ( Screen.width / 1280f ), 128 * ( Screen.height / 720f ) ), string.Empty, sendBTN ) )
 			{
-				StartCoroutine( postScore( stringPlayerName.ToLower(), ( int )( PlayerPrefs.GetInt( "Statistics_BestScore" ) * 5 ) ) );
+				StartCoroutine( postScore( stringPlayerName.ToLower(), PlayerPrefs.GetInt( "Statistics_BestScore" ) * 5 ) );
 				PlayerPrefs.SetString( "Player_Name", stringPlayerName.ToLower() );
 				menuState = 212;
 			}
@@ -803,7 +803,7 @@ public partial class Update3DButtons : MonoBehaviour
 				{
 					bool lineError = false;
 					for( int j = 0; j < hashEtalon.Length; j++ )
-						if( ( short )arrChar[ i ] == ( short )hashEtalon[ j ] )
+						if( arrChar[ i ] == hashEtalon[ j ] )
 							lineError = true;
 					if( !lineError )
 					{
@@ -836,7 +836,7 @@ public partial class Update3DButtons : MonoBehaviour
 		{
 			GUI.DrawTextureWithTexCoords(
 				new Rect( i * ( symbolWidth / 1.2f ) + xpos, ypos, symbolWidth, symbolHeight ),
-				imageFont, GetRect( ( int ) txt[ i ] ) );
+				imageFont, GetRect( txt[ i ] ) );
 		}
 		if( ( Mathf.Sin( Time.time * 8 ) > 0 ) )
 			GUI.DrawTexture( new Rect( i * ( symbolWidth / 1.2f ) + xpos - 10 * ( Screen.width / 1280f ), ypos, symbolWidth, symbolHeight ), texCaret );
