@@ -75,8 +75,7 @@ public class BlackHoleBlockCollisions :   MonoBehaviour{
 				// A hammer is spent instead of the run ending; the hole is replaced by a cracked
 				// animation and destroyed.
 				StaticVariables.bonusHammer = StaticVariables.bonusHammer - 1;
-				GameObject decal = null;
-				decal = (GameObject) Instantiate(crackedBlockAnim, new Vector3(transform.position.x,transform.position.y, transform.position.z), Quaternion.identity);
+				GameObject decal = (GameObject) Instantiate(crackedBlockAnim, new Vector3(transform.position.x,transform.position.y, transform.position.z), Quaternion.identity);
 				decal.AddComponent("MoveCrackedBlock");
 				if(!bCrash.audio.isPlaying && bCrash.audio.clip.isReadyToPlay)  bCrash.audio.Play();
 				decal.animation["idle"].speed = 1;

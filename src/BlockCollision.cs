@@ -75,8 +75,7 @@ public class BlockCollision :   MonoBehaviour {
 				int statistics = PlayerPrefs.GetInt("Statistics_BlocksCrashed");
 				statistics++;
 				PlayerPrefs.SetInt("Statistics_BlocksCrashed",statistics);
-				GameObject decal = null;
-				decal = (GameObject) Instantiate(gameMaterialsComp.blockCracked, new Vector3(transform.position.x,transform.position.y, transform.position.z), Quaternion.identity);
+				GameObject decal = (GameObject) Instantiate(gameMaterialsComp.blockCracked, new Vector3(transform.position.x,transform.position.y, transform.position.z), Quaternion.identity);
 				decal.AddComponent("MoveCrackedBlock");
 				if(!bCrash.audio.isPlaying && bCrash.audio.clip.isReadyToPlay)  bCrash.audio.Play();
 				decal.animation["idle"].speed = 1;
@@ -104,8 +103,7 @@ public class BlockCollision :   MonoBehaviour {
 				var cam_position = camPivot.transform.localPosition;
 					cam_position.y = heightCam;
 				camPivot.transform.localPosition = cam_position;
-				GameObject decalPref = null;
-				decalPref = (GameObject) Instantiate(gameMaterialsComp.crackDecal, new Vector3(transform.position.x,transform.position.y, transform.position.z), Quaternion.identity);
+				GameObject decalPref = (GameObject) Instantiate(gameMaterialsComp.crackDecal, new Vector3(transform.position.x,transform.position.y, transform.position.z), Quaternion.identity);
 				decalPref.transform.parent = transform;
 				// Decal is parented to the block and offset 0.51 locally, so it moves with the
 				// block.

@@ -197,8 +197,7 @@ public class BonusCollisions :  MonoBehaviour {
 			// Every item but the warp shatters: the cracked decal copies this material and
 			// rotation, and the original goes blank.
 			if(gameItemId !=4){
-			GameObject decal = null; 
-			decal = (GameObject) Instantiate(gameMaterialsComp.decalCrackedAnim, new Vector3(transform.position.x,transform.position.y, transform.position.z), Quaternion.identity);
+			GameObject decal = (GameObject) Instantiate(gameMaterialsComp.decalCrackedAnim, new Vector3(transform.position.x,transform.position.y, transform.position.z), Quaternion.identity);
 			decal.transform.eulerAngles = transform.eulerAngles;
 			decal.AddComponent("MoveCrackedDecal");
 			int numChilds = decal.transform.GetChildCount();
@@ -222,6 +221,5 @@ public class BonusCollisions :  MonoBehaviour {
 			GameObject deads = (GameObject) Instantiate(Resources.Load("Holo_yourdead", typeof(GameObject)), new Vector3(0,0,-1000), Quaternion.identity);	
 			deads.transform.parent =  GameObject.Find("Bone1").transform;
 			deads.transform.localPosition = new Vector3 (0,0,0);
-			UpdateHologram update =(UpdateHologram) deads.GetComponent("UpdateHologram");
 	}
 }

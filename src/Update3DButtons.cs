@@ -746,9 +746,7 @@ public partial class Update3DButtons : MonoBehaviour
 	
 	public Rect NewRect( int x, int y, int width, int height )
 	{
-		Rect tempRect = new Rect( 0, 0, 0, 0 );
-		tempRect = new Rect( x * ( Screen.width / 1280f ), y * ( Screen.height / 720f ), width * ( Screen.width / 1280f ), height * ( Screen.height / 720f ) );
-		return tempRect;
+		return new Rect( x * ( Screen.width / 1280f ), y * ( Screen.height / 720f ), width * ( Screen.width / 1280f ), height * ( Screen.height / 720f ) );
 	}
 	
 	public void PrintNums( Rect tempRect, string str )
@@ -976,13 +974,12 @@ public partial class Update3DButtons : MonoBehaviour
 		string highscore_url = addScoreUrl + "?name=" + WWW.EscapeURL( name ) + "&score=" + score + "&hash=" + hash;
 		// Post the URL to the site and create a download object to get the result.
 		WWW hs_post = new WWW( highscore_url );
-		string result = null;
 		yield return hs_post; // Wait until the download is done
 		if( !string.IsNullOrEmpty( hs_post.error ) )
 			menuState = 214;
 		else
 		{
-			result = hs_post.text;
+			string result = hs_post.text;
 			if( result != null && result.StartsWith( "true01", System.StringComparison.Ordinal ) )
 				menuState = 213;
 			else
@@ -996,7 +993,6 @@ public partial class Update3DButtons : MonoBehaviour
 		TextMesh tempTM = ( TextMesh )go.GetComponent( typeof( TextMesh ) );
 		tempTM.text = "Loading Scores";
 		WWW hs_get = new WWW( highscoreUrl + "?show=game" );
-		string result = null;
 		yield return hs_get;
 		if( !string.IsNullOrEmpty( hs_get.error ) )
 		{
@@ -1005,7 +1001,7 @@ public partial class Update3DButtons : MonoBehaviour
 		}
 		else
 		{
-			result = hs_get.text;
+			string result = hs_get.text;
 			if( result != null && result.StartsWith( "true01", System.StringComparison.Ordinal ) )
 			{
 				result = result.Substring( 6 );
