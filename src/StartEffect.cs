@@ -127,13 +127,13 @@ public class StartEffect : MonoBehaviour
 				
 				if (flag != 0)
 				{
-					Behaviour componentTmp = (Behaviour)Camera.main.GetComponent("FlareLayer");
-					componentTmp.enabled = true;
+					Behaviour flareLayer = (Behaviour)Camera.main.GetComponent("FlareLayer");
+					flareLayer.enabled = true;
 					
 					if (StaticVariables.enabledReflections == 1)
 					{
-						Behaviour componentRefTmp = (Behaviour)GameObject.Find("ReflectionCamera").GetComponent("FlareLayer");
-						componentRefTmp.enabled = true;
+						Behaviour refFlareLayer = (Behaviour)GameObject.Find("ReflectionCamera").GetComponent("FlareLayer");
+						refFlareLayer.enabled = true;
 					}
 					flag = 0;
 				}

@@ -791,7 +791,7 @@ public partial class Update3DButtons : MonoBehaviour
 	{
 		if( message.Length > 0 )
 		{
-			char[] hashEtalon = "abcdefghijklmnopqrstuvwxyz_1234567890. ".ToCharArray();
+			char[] allowedChars = "abcdefghijklmnopqrstuvwxyz_1234567890. ".ToCharArray();
 			char[] arrChar = message.ToLower().ToCharArray();
 			if( message.Length > 0 )
 			{
@@ -799,11 +799,11 @@ public partial class Update3DButtons : MonoBehaviour
 					message = message.Substring( 0, message.Length - 1 );
 				for( int i = 0; i < message.Length; i++ )
 				{
-					bool lineError = false;
-					for( int j = 0; j < hashEtalon.Length; j++ )
-						if( arrChar[ i ] == hashEtalon[ j ] )
-							lineError = true;
-					if( !lineError )
+					bool isAllowed = false;
+					for( int j = 0; j < allowedChars.Length; j++ )
+						if( arrChar[ i ] == allowedChars[ j ] )
+							isAllowed = true;
+					if( !isAllowed )
 					{
 						message = message.Remove( i, 1 );
 						arrChar = message.ToLower().ToCharArray();
